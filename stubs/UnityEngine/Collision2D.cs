@@ -1,0 +1,19 @@
+// Stand-in for Unity's Collision2D, written for this project; not Unity's code.
+namespace UnityEngine
+{
+    public class Collision2D
+    {
+        /// <summary>The other side's collider.</summary>
+        public Collider2D collider { get; }
+        public Collider2D otherCollider { get; }
+        public GameObject gameObject => collider.gameObject;
+        public Transform transform => collider.transform;
+        public Rigidbody2D rigidbody => collider.attachedRigidbody;
+
+        internal Collision2D(Collider2D collider, Collider2D otherCollider)
+        {
+            this.collider = collider;
+            this.otherCollider = otherCollider;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-ins for Unity's PlatformEffector2D and PhysicsMaterial2D, written for this project; not Unity's code.
+// The scripts only declare fields of these types.
+namespace UnityEngine
+{
+    public class PlatformEffector2D : Behaviour { }
+
+    public class PhysicsMaterial2D : Object { }
+}
