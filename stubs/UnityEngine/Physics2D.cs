@@ -9,6 +9,7 @@ namespace UnityEngine
     public static class Physics2D
     {
         public const float Gravity = -9.81f;
+        const float Skin = 1e-4f;
 
         static HashSet<(Collider2D, Collider2D)> ignored = new HashSet<(Collider2D, Collider2D)>();
         static Dictionary<(BoxCollider2D, BoxCollider2D), bool> contacts = new Dictionary<(BoxCollider2D, BoxCollider2D), bool>();
@@ -39,8 +40,9 @@ namespace UnityEngine
             Engine.objects.Where(go => go.activeInHierarchy)
                 .SelectMany(go => go.components.OfType<BoxCollider2D>()).Where(c => c.enabled && !c.destroyed).ToList();
 
+        /// <summary>Boxes that overlap or touch; a gap under Skin, left by rounding, counts as touching.</summary>
         static bool Meets(Vector2 aMin, Vector2 aMax, Vector2 bMin, Vector2 bMax) =>
-            aMin.x <= bMax.x && bMin.x <= aMax.x && aMin.y <= bMax.y && bMin.y <= aMax.y;
+            aMin.x <= bMax.x + Skin && bMin.x <= aMax.x + Skin && aMin.y <= bMax.y + Skin && bMin.y <= aMax.y + Skin;
 
         internal static void Step()
         {
@@ -85,7 +87,7 @@ namespace UnityEngine
             float overlapX = Mathf.Min(a.Max.x, b.Max.x) - Mathf.Max(a.Min.x, b.Min.x);
             float overlapY = Mathf.Min(a.Max.y, b.Max.y) - Mathf.Max(a.Min.y, b.Min.y);
             bool alongX = overlapX < overlapY;
-            float depth = alongX ? overlapX : overlapY;
+            float depth = Mathf.Max(0, alongX ? overlapX : overlapY);
             float aSide = alongX ? (a.Min.x + a.Max.x) - (b.Min.x + b.Max.x) : (a.Min.y + a.Max.y) - (b.Min.y + b.Max.y);
             float direction = aSide >= 0 ? 1 : -1;
             float share = da && db ? depth / 2 : depth;
