@@ -34,9 +34,10 @@ public class Pause : MonoBehaviour
 	}
 	/// <summary>
 	/// Resets and saves the game state and reloads the data before going back to the "Principal"
-	/// scene; timeScale is not set back here.
+	/// scene, with time running again.
 	/// </summary>
 	public void SalePartida(){
+		Time.timeScale=1;
 		MainS.PausaGeneral=false;
 		MainS.ReiniciaValoresF();
 		print("RestartGuarda");

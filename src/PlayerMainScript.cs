@@ -1339,16 +1339,14 @@ public class PlayerMainScript : MonoBehaviour
             {
                 Respawn();
             }
-            // Vidas is incremented here rather than decremented, in both branches, and the label
-            // shows the raised value.
-            Vidas = Vidas + 1;
+            Vidas = Vidas - 1;
             VidasM.text = "x" + Vidas;
 
         }
         else
         {
             AUI.StopMusic();
-            Vidas = Vidas + 1;
+            Vidas = Vidas - 1;
             VidasM.text = "x0";
             EstadoActual = "GameOver";
             EstadosPlayer(EstadoActual);

@@ -11,7 +11,7 @@ public class Stage
     public static readonly int GroundLayer = LayerMask.NameToLayer("Plataforma");
 
     public Main Main;
-    public GameObject Player, Controls, GameOver, Info, StarGui, Pause;
+    public GameObject Player, Controls, GameOver, GameOverButton, Info, StarGui, Pause;
     public PlayerMainScript Script;
     public Rigidbody2D Body;
     public Animator Animator;
@@ -23,7 +23,8 @@ public class Stage
     public Barra Bar;
     public GameObject[] Arms = new GameObject[5];
     public GameObject[] Icons = new GameObject[5];
-    public Text Ammo, Clock, Killed, Score, Lives, GameOverText, ButtonText;
+    public Text Ammo, Clock, Killed, Score, Lives, GameOverText, ButtonText, StageInfo, EnemyInfo;
+    public Restart Restart;
     public GameObject BulletPrefab, BangPrefab, DustPrefab, BlastPrefab, ParticlePrefab;
     public AudioSource MainAudio, PlayerAudio;
 
@@ -33,9 +34,12 @@ public class Stage
         var s = new Stage();
         GameObject main = Inactive("Main");
         s.MainAudio = main.AddComponent<AudioSource>();
-        s.Main = main.AddComponent<Main>();
-        s.Main.MunicionMain = new int[5];
+        main.AddComponent<Main>().MunicionMain = new int[5];
         main.SetActive(true);
+        s.Main = Main.MainObject;
+        s.Main.CurrentWorld = 1;
+        s.Main.DelayInicio = 5;
+        Make("Main Camera", 0, 0);
 
         s.Floor(0, -1.5f, 60, floorTag);
 
@@ -55,11 +59,17 @@ public class Stage
         Child("SpeedBar", hud, typeof(RectTransform));
         s.StarGui = Child("StarGui", hud, typeof(Animator));
         s.Pause = Child("Pausa", hud);
+        Set(s.Pause.AddComponent<Pause>(), "ObjetoPausa", s.Pause);
         Child("ExitArrowCont", hud);
         s.Info = Child("Info", hud);
+        s.StageInfo = Text("StageInfo", s.Info);
+        s.EnemyInfo = Text("EnemyInfo", s.Info);
+        Add<InfoScript>(s.Info, ("StageInfo", s.StageInfo), ("EnemyInfo", s.EnemyInfo), ("MusicOn", true));
         s.GameOver = Child("GameOverC", hud);
         s.GameOverText = Text("GameOverText", s.GameOver);
-        s.ButtonText = Text("ButtonText", Child("GameOverButton", s.GameOver));
+        s.GameOverButton = Child("GameOverButton", s.GameOver);
+        s.ButtonText = Text("ButtonText", s.GameOverButton);
+        s.Restart = Add<Restart>(s.GameOverButton, ("StageNumber", 1), ("WorldNumber", 1), ("Mapas", new[] { "Mapa1" }));
         GameObject bar = Child("BarraRecarga", hud, typeof(Animator));
         s.Bar = bar.AddComponent<Barra>();
 
@@ -139,8 +149,8 @@ public class Stage
         Set(s.Script, "ItemsResto", rests);
 
         before?.Invoke(s);
-        ui.SetActive(true);
         s.Player.SetActive(true);
+        ui.SetActive(true);
         return s;
     }
 
