@@ -87,9 +87,9 @@ public class StagesMap : MonoBehaviour
         // Marks come one slot below the stage number, so stage 2 shows Tachados[1].
         Tachados[MainScript.CurrentStage-1].SetActive(true);
         MelodiaSource.PlayOneShot(ShotAudio[0], 0.7f);
-        // Only the star path below calls the save methods, so this unlock is saved only if they
-        // run later.
         MainScript.StagesControlTachado[WorldThis, MainScript.CurrentStage] = 1;
+        MainScript.GuardarMainF();
+        MainScript.GuardaArray();
         StartCoroutine(SaleSiguiente(1.2f));
 
     }
