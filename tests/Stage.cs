@@ -11,7 +11,7 @@ public class Stage
     public static readonly int GroundLayer = LayerMask.NameToLayer("Plataforma");
 
     public Main Main;
-    public GameObject Player, Controls, GameOver, GameOverButton, Info, StarGui, Pause;
+    public GameObject Player, Controls, GameOver, GameOverButton, Info, StarGui, Pause, Arrow;
     public PlayerMainScript Script;
     public Rigidbody2D Body;
     public Animator Animator;
@@ -60,7 +60,7 @@ public class Stage
         s.StarGui = Child("StarGui", hud, typeof(Animator));
         s.Pause = Child("Pausa", hud);
         Set(s.Pause.AddComponent<Pause>(), "ObjetoPausa", s.Pause);
-        Child("ExitArrowCont", hud);
+        s.Arrow = Child("ExitArrowCont", hud);
         s.Info = Child("Info", hud);
         s.StageInfo = Text("StageInfo", s.Info);
         s.EnemyInfo = Text("EnemyInfo", s.Info);
@@ -167,9 +167,15 @@ public class Stage
     }
 
     /// <summary>An item of the given NameObject at (x, y), as a stage places it.</summary>
-    public Item Item(string nameObject, float x, float y, int myNumber = 0, params (string, object)[] fields)
+    public Item Item(string nameObject, float x, float y, int myNumber = 0, params (string, object)[] fields) =>
+        MakeItem(false, nameObject, x, y, myNumber, fields);
+
+    /// <summary>An item prefab, as scattered items and remains are.</summary>
+    public GameObject ItemPrefab(string nameObject) => MakeItem(true, nameObject, 0, 0, 0, new (string, object)[0]).gameObject;
+
+    Item MakeItem(bool prefab, string nameObject, float x, float y, int myNumber, (string, object)[] fields)
     {
-        GameObject go = Inactive(nameObject);
+        GameObject go = prefab ? Prefab(nameObject, "Item") : Inactive(nameObject);
         go.tag = "Item";
         go.transform.position = new Vector3(x, y);
         go.AddComponent<Rigidbody2D>().isKinematic = true;
@@ -185,7 +191,7 @@ public class Stage
         Set(item, "VelX", new[] { 0, 0, 0 });
         Set(item, "VelY", new[] { 0 });
         foreach (var (field, value) in fields) Set(item, field, value);
-        go.SetActive(true);
+        if (!prefab) go.SetActive(true);
         return item;
     }
 
