@@ -6,7 +6,7 @@ public class CameraAndPlatformTests : GameTest
     [Fact]
     public void CameraFollowsThePlayerOncePastMinusThreeWithinItsBounds()
     {
-        Stage s = Stage.Build(-6, 4);
+        Stage s = Stage.Build(-6, 2.95f);
         s.Floor(0, 2.5f, 60);
         GameObject cam = Camera(followY: true);
         GameObject below = Make("Fondo", 0, 0, typeof(FollowCamera));
@@ -16,7 +16,7 @@ public class CameraAndPlatformTests : GameTest
         s.Right.UpCondicional();
         Engine.Step(10);
         Assert.Equal(-4, cam.transform.position.x);
-        Assert.Equal(2.5f, cam.transform.position.y, 1);
+        Assert.Equal(1.45f, cam.transform.position.y, 2);
         Assert.Equal(cam.transform.position.y - 1, below.transform.position.y, 3);
         Engine.Run(2);
         Assert.True(s.Player.transform.position.x > -3 && cam.transform.position.x > -4);
@@ -40,7 +40,7 @@ public class CameraAndPlatformTests : GameTest
     [Fact]
     public void CameraStopsAtTheStageEndAndAtMinusFour()
     {
-        Stage s = Stage.Build(-6, 0);
+        Stage s = Stage.Build(-6);
         GameObject cam = Camera(followY: false);
         s.Settle();
         s.Right.UpCondicional();
@@ -56,7 +56,7 @@ public class CameraAndPlatformTests : GameTest
     [Fact]
     public void MovingPlatformCarriesItsRiderToEachEndAndLetsGoWhenItLeaves()
     {
-        Stage s = Stage.Build(24, 3.5f);
+        Stage s = Stage.Build(24, 2.45f);
         GameObject rail = Make("Rail", 24, 2);
         GameObject platform = Inactive("PlataformaMovil", rail);
         platform.AddComponent<BoxCollider2D>().size = new Vector2(2, 1);

@@ -17,7 +17,7 @@ public class DeathAndRestartTests : GameTest
     [Fact]
     public void EnemyKillsRespawnsBlinkingThenTheLastLifeEndsInGameOverAndRestartGoesToTheMenu()
     {
-        Stage s = Stage.Build(3, 0);
+        Stage s = Stage.Build(3);
         s.Settle();
         s.Item("ItemRecarga", 3, 0.5f);
         s.Script.SumaMuerte();

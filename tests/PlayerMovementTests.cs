@@ -6,7 +6,7 @@ public class PlayerMovementTests : GameTest
     [Fact]
     public void PadsWalkAndTurnCrouchAndJumpLands()
     {
-        Stage s = Stage.Build(0, 0.5f);
+        Stage s = Stage.Build(0, -0.55f);
         s.Settle();
         Assert.True(s.Script.isGrounded);
         float x = s.Player.transform.position.x;
@@ -104,6 +104,6 @@ public class PlayerMovementRuleTests : GameTest
         Stage.Tap(s.Jump);
         Engine.Step(60);
 
-        Assert.Equal(drops ? -4 : 0, s.Player.transform.position.y, 1);
+        Assert.Equal(drops ? -5.05f : -1.05f, s.Player.transform.position.y, 2);
     }
 }

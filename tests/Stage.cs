@@ -28,8 +28,8 @@ public class Stage
     public GameObject BulletPrefab, BangPrefab, DustPrefab, BlastPrefab, ParticlePrefab;
     public AudioSource MainAudio, PlayerAudio;
 
-    /// <summary>Builds the stage with the player standing at (x, y), feet at y - 1, on a floor whose top is at -1.</summary>
-    public static Stage Build(float x = 0, float y = 0, string floorTag = "Platform", Action<Stage> before = null)
+    /// <summary>Builds the stage with the player's pivot at (x, y), its feet 0.05 above it, over a floor whose top is at -1.</summary>
+    public static Stage Build(float x = 0, float y = -1.05f, string floorTag = "Platform", Action<Stage> before = null)
     {
         var s = new Stage();
         GameObject main = Inactive("Main");
@@ -100,16 +100,17 @@ public class Stage
         s.Player.transform.position = new Vector3(x, y);
         s.Body = s.Player.AddComponent<Rigidbody2D>();
         s.Player.AddComponent<BoxCollider2D>().size = new Vector2(1, 2);
+        s.Player.GetComponent<BoxCollider2D>().offset = new Vector2(0, 1.05f);
         s.Player.GetComponent<BoxCollider2D>().isTrigger = true;
         s.Animator = s.Player.AddComponent<Animator>();
         s.Player.AddComponent<SpriteRenderer>();
         s.PlayerAudio = s.Player.AddComponent<AudioSource>();
         GameObject feet = Child("DetectorPlayer", s.Player);
-        feet.transform.localPosition = new Vector3(0, -0.5f);
+        feet.transform.localPosition = new Vector3(0, 0.55f);
         s.Feet = feet.AddComponent<BoxCollider2D>();
         s.Feet.size = new Vector2(0.8f, 1);
         GameObject ground = Child("DetectorGround", s.Player);
-        ground.transform.localPosition = new Vector3(0, -1);
+        ground.transform.localPosition = new Vector3(0, 0.05f);
         s.Script = s.Player.AddComponent<PlayerMainScript>();
         Set(ground.AddComponent<DetectorPlayerGround>(), "PScript", s.Script);
         Set(ground.GetComponent<DetectorPlayerGround>(), "LayerGround", (LayerMask)(1 << GroundLayer));
@@ -127,7 +128,7 @@ public class Stage
         s.Script.ArmasArray = s.Arms;
         Set(s.Script, "BrazosArmas", s.Arms);
         s.Script.AlturaBrazo = new float[5];
-        Set(s.Script, "AlturaArma", new[] { 0, 0.3f, 0.3f, 0.3f, 0.3f });
+        Set(s.Script, "AlturaArma", new[] { 0, 1.3f, 1.3f, 1.3f, 1.3f });
         Set(s.Script, "ArrayWidhtBarra", new[] { 10f, 20, 30, 40, 50, 60, 70, 80 });
         Set(s.Script, "BalaPrefab", new[] { null, s.BulletPrefab, s.BulletPrefab, null, s.BulletPrefab });
         Set(s.Script, "Bang", s.BangPrefab);
