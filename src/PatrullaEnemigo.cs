@@ -75,7 +75,7 @@ public class PatrullaEnemigo : MonoBehaviour {
         //Tiempo de sorteo
         TiempoDesplazamiento = Random.Range(MinF, MaxF);
         //Si esta arriba
-        if ((EnemyScript.Terreno.Contains("Up") && !EnemyScript.Terreno.Contains("Down")) || DownCoeficiente <= CoeficienteMin) {
+        if ((EnemyScript.Terreno.Contains("Up") && !EnemyScript.Terreno.Contains("Down")) || DownCoeficiente >= CoeficienteMin) {
             StartCoroutine(Sube(TiempoDesplazamiento));
         
         //Si esta abajo

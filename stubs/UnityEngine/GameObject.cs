@@ -69,6 +69,7 @@ namespace UnityEngine
         {
             var c = (Component)Activator.CreateInstance(type);
             c.gameObject = this;
+            if (c is MonoBehaviour) Serialized.EmptyStrings(c);
             components.Add(c);
             if (c is MonoBehaviour m && wasActive) m.Wake();
             return c;

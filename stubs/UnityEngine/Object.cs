@@ -84,20 +84,17 @@ namespace UnityEngine
         /// <summary>Copies the serialized fields, pointing references to the original's own objects at the copy's.</summary>
         static void CopyFields(Object from, MonoBehaviour to, Dictionary<Object, Object> map)
         {
-            for (Type t = from.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            foreach (FieldInfo f in Serialized.Fields(from.GetType()))
+            {
+                object value = f.GetValue(from);
+                if (value is Array array && array.Rank == 1)
                 {
-                    if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-                    if (f.IsInitOnly) continue;
-                    object value = f.GetValue(from);
-                    if (value is Array array && array.Rank == 1)
-                    {
-                        var twin = (Array)array.Clone();
-                        for (int i = 0; i < twin.Length; i++) twin.SetValue(Mapped(twin.GetValue(i), map), i);
-                        value = twin;
-                    }
-                    f.SetValue(to, Mapped(value, map));
+                    var twin = (Array)array.Clone();
+                    for (int i = 0; i < twin.Length; i++) twin.SetValue(Mapped(twin.GetValue(i), map), i);
+                    value = twin;
                 }
+                f.SetValue(to, Mapped(value, map));
+            }
         }
 
         static object Mapped(object value, Dictionary<Object, Object> map) =>
