@@ -28,8 +28,8 @@ public class Stage
     public GameObject BulletPrefab, BangPrefab, DustPrefab, BlastPrefab, ParticlePrefab;
     public AudioSource MainAudio, PlayerAudio;
 
-    /// <summary>Builds the stage with the player's pivot at (x, y), its feet 0.05 above it, over a floor whose top is at -1.</summary>
-    public static Stage Build(float x = 0, float y = -1.05f, string floorTag = "Platform", Action<Stage> before = null)
+    /// <summary>Builds the stage with the player's pivot at (x, y), its feet 0.05 above it, by default standing on a floor whose top is at floorTop.</summary>
+    public static Stage Build(float x = 0, float? y = null, string floorTag = "Platform", Action<Stage> before = null, float floorTop = -1)
     {
         var s = new Stage();
         GameObject main = Inactive("Main");
@@ -41,7 +41,7 @@ public class Stage
         s.Main.DelayInicio = 5;
         Make("Main Camera", 0, 0);
 
-        s.Floor(0, -1.5f, 60, floorTag);
+        s.Floor(0, floorTop - 0.5f, 60, floorTag);
 
         GameObject ui = Inactive("ContenedorUI");
         GameObject hud = Inactive("HUD", ui);
@@ -97,7 +97,7 @@ public class Stage
 
         s.Player = Inactive("Player");
         s.Player.tag = "Player";
-        s.Player.transform.position = new Vector3(x, y);
+        s.Player.transform.position = new Vector3(x, y ?? floorTop - 0.05f);
         s.Body = s.Player.AddComponent<Rigidbody2D>();
         s.Player.AddComponent<BoxCollider2D>().size = new Vector2(1, 2);
         s.Player.GetComponent<BoxCollider2D>().offset = new Vector2(0, 1.05f);
