@@ -26,7 +26,7 @@ public class OtherEnemyTests : GameTest
         return wall;
     }
 
-    static GameObject Ball(string name) =>
+    internal static GameObject Ball(string name) =>
         Prefab(name, "RestoLaunch", typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(Animator), typeof(SpriteRenderer), typeof(DetectorAgarre));
 
     static void Shoot(Stage s)
@@ -37,7 +37,7 @@ public class OtherEnemyTests : GameTest
         s.Bar.SendMessage("EnableShot");
     }
 
-    static OldMan OldMan(Stage s, float x, GameObject[] items)
+    internal static OldMan OldMan(Stage s, float x, GameObject[] items)
     {
         GameObject go = Body("OldMan", x, -1, 1, 1.9f, 0.95f);
         GameObject ball = Ball("BolaOldMan");

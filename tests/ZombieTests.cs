@@ -6,36 +6,10 @@ public class ZombieTests : GameTest
     Stage s;
     GameObject[] items;
 
-    /// <summary>A zombie as a stage holds it: body, terrain detector and patrol, its prefabs and items, standing on the floor below y.</summary>
     EnemyMainDef Zombie(float x, float floorTop = -1, int speed = 300, bool patrols = false)
     {
         items ??= new[] { s.ItemPrefab("ItemCoin1"), s.ItemPrefab("ItemMun"), s.ItemPrefab("ItemSpeed") };
-        GameObject rest = Prefab("RestoZombi", "RestoLaunch", typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(Animator), typeof(SpriteRenderer));
-        rest.AddComponent<DetectorAgarre>().IconosLaunch = new GameObject[3];
-        GameObject go = Inactive("Zombi");
-        go.tag = "Enemigo";
-        go.transform.position = new Vector3(x, floorTop + 0.95f);
-        go.AddComponent<Rigidbody2D>();
-        go.AddComponent<BoxCollider2D>().size = new Vector2(1, 1.9f);
-        go.AddComponent<Animator>();
-        go.AddComponent<SpriteRenderer>();
-        GameObject sensor = Inactive("DetectorTerreno", go);
-        sensor.tag = "Enemigo";
-        sensor.AddComponent<BoxCollider2D>().size = new Vector2(1.4f, 2);
-        sensor.GetComponent<BoxCollider2D>().isTrigger = true;
-        sensor.SetActive(true);
-        var zombie = go.AddComponent<EnemyMainDef>();
-        var patrol = Add<PatrullaEnemigo>(go, ("EnemyScript", zombie), ("isMoving", patrols), ("TMinimo", 1), ("TMaximo", 2));
-        var detector = Add<DetectorTerrenoEnemigo>(sensor, ("EnemyScript", zombie));
-        foreach (var (field, value) in new (string, object)[] {
-            ("PatScript", patrol), ("DetectorScript", detector), ("Ouch", Prefab("Ouch", "Untagged")), ("Resto", rest),
-            ("RestoDef", Prefab("RestoDef", "Untagged")), ("ItemsArray", items), ("ParticleSangre", Prefab("Sangre", "Untagged")),
-            ("ParticleMuerte", Prefab("Muerte", "Untagged")), ("IconoLlave", Prefab("Llave", "ItemLlave")),
-            ("FreezeObject", Prefab("Hielo", "Untagged")), ("MelodiaSource", s.MainAudio), ("SquishAudio", new[] { Clip("Hit"), Clip("Die") }),
-            ("TimeGelatina", 3), ("ProximidadPlayer", 3), ("DefaultSpeed", (float)speed), ("LayerGround", (LayerMask)(1 << Stage.GroundLayer)) })
-            Set(zombie, field, value);
-        go.SetActive(true);
-        return zombie;
+        return Zombies.Zombie(s, items, x, floorTop, speed, patrols);
     }
 
     static GameObject Wall(float x)

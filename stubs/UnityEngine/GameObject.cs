@@ -83,9 +83,10 @@ namespace UnityEngine
             return null;
         }
 
-        /// <summary>Calls the method on every behaviour of this object that has it, as Unity's messages do.</summary>
+        /// <summary>Calls the method on every behaviour of this object that has it, as Unity's messages do; an inactive object gets none.</summary>
         public void SendMessage(string methodName, object value = null)
         {
+            if (!activeInHierarchy) return;
             foreach (Component c in components.ToArray())
                 if (c is MonoBehaviour m && !m.destroyed) m.Call(methodName, value);
         }
