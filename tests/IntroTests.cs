@@ -47,13 +47,7 @@ public class IntroTests : GameTest
         GameObject gui = Make("GUI", 0, 0, typeof(Canvas));
 
         conversation = Inactive("Conversation");
-        GameObject canvas = Child("Lienzo", conversation);
-        canvas.transform.localScale = new Vector3(0.01f, 0.01f, 1);
-        GameObject[] panels = { Child("PanelPlayer", canvas, typeof(Rigidbody2D)), Child("PanelBoss", canvas, typeof(Rigidbody2D)) };
-        panels[0].transform.localPosition = new Vector3(-202.8f, 0);
-        panels[1].transform.localPosition = new Vector3(200.6f, 0);
-        foreach (GameObject p in panels) p.GetComponent<Rigidbody2D>().isKinematic = true;
-        Text[] lines = { Child("TextoPlayer", panels[0], typeof(Text)).GetComponent<Text>(), Child("TextoBoss", panels[1], typeof(Text)).GetComponent<Text>() };
+        GameObject[] panels = Lay.Panels(conversation, out Text[] lines);
         typer = Add<TextAutoTyping>(conversation, ("Conv", lines), ("Desplegable", panels), ("GuiObject", gui), ("Controles", s.Controls),
             ("Turno", new int[70]), ("Despliega", new bool[2]), ("MelodiaSource", conversation.AddComponent<AudioSource>()), ("TypeAudio", Clip("Tecla")));
         typer.ConvPlayerObject = Child("CaraPlayer", conversation);

@@ -17,6 +17,18 @@ public class ItemTests : GameTest
         return go;
     }
 
+    /// <summary>A door one unit past its trigger detector at x.</summary>
+    static GameObject Door(Stage s, float x)
+    {
+        GameObject door = Make("Puerta", x + 1, 0);
+        GameObject detector = Inactive("DetectorPuerta");
+        detector.transform.position = new Vector3(x, 0);
+        detector.AddComponent<BoxCollider2D>().isTrigger = true;
+        Add<DetectorPuerta>(detector, ("Puerta", door), ("MelodiaSource", s.MainAudio), ("ShotAudio", Clip("Door")));
+        detector.SetActive(true);
+        return door;
+    }
+
     [Fact]
     public void CoinStarAndGoldKeyAreTakenAndTheKeyOpensTheDoor()
     {
@@ -25,12 +37,7 @@ public class ItemTests : GameTest
         s.Item("ItemCoin1", 1, 0.5f, fields: ("Puntuacion", 50));
         GameObject star = Pickup("Estrella", "ItemEstrella", 2, typeof(Star), ("SquishAudio", Clip("StarSound")));
         GameObject key = Pickup("LlaveOro", "ItemLlave", 3, typeof(Llave), ("Oro", true), ("SquishAudio", Clip("KeySound")));
-        GameObject door = Make("Puerta", 6, 0);
-        GameObject detector = Inactive("DetectorPuerta");
-        detector.transform.position = new Vector3(5, 0);
-        detector.AddComponent<BoxCollider2D>().isTrigger = true;
-        Add<DetectorPuerta>(detector, ("Puerta", door), ("MelodiaSource", s.MainAudio), ("ShotAudio", Clip("Door")));
-        detector.SetActive(true);
+        GameObject door = Door(s, 5);
         GameObject arrow = s.Arrow;
 
         s.Right.UpCondicional();
@@ -59,12 +66,7 @@ public class ItemTests : GameTest
         Stage s = Stage.Build();
         s.Settle();
         Pickup("LlaveBronce", "ItemLlave", 1, typeof(Llave));
-        GameObject door = Make("Puerta", 4, 0);
-        GameObject detector = Inactive("DetectorPuerta");
-        detector.transform.position = new Vector3(3, 0);
-        detector.AddComponent<BoxCollider2D>().isTrigger = true;
-        Add<DetectorPuerta>(detector, ("Puerta", door), ("MelodiaSource", s.MainAudio), ("ShotAudio", Clip("Door")));
-        detector.SetActive(true);
+        GameObject door = Door(s, 3);
         s.Right.UpCondicional();
         Engine.Run(2);
         Assert.True(s.Script.LlaveBronce && !s.Script.LlaveOro);

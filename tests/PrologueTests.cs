@@ -24,13 +24,7 @@ public class PrologueTests : GameTest
         AudioSource music = s.Player.AddComponent<AudioSource>();
 
         conversation = Inactive("Conversacion");
-        GameObject canvas = Child("Lienzo", conversation);
-        canvas.transform.localScale = new Vector3(0.01f, 0.01f, 1);
-        GameObject[] panels = { Child("PanelPlayer", canvas, typeof(Rigidbody2D)), Child("PanelBoss", canvas, typeof(Rigidbody2D)) };
-        panels[0].transform.localPosition = new Vector3(-202.8f, 0);
-        panels[1].transform.localPosition = new Vector3(200.6f, 0);
-        foreach (GameObject p in panels) p.GetComponent<Rigidbody2D>().isKinematic = true;
-        lines = new[] { Child("TextoPlayer", panels[0], typeof(Text)).GetComponent<Text>(), Child("TextoBoss", panels[1], typeof(Text)).GetComponent<Text>() };
+        GameObject[] panels = Lay.Panels(conversation, out lines);
         typer = Add<TextAutoGeneric>(conversation, ("Conv", lines), ("Desplegable", panels), ("FinConv", 10),
             ("Turno", new[] { 1, 1, 1, 0, 1, 1, 0, 1, 1, 0, 0, 0 }), ("Despliega", new bool[2]),
             ("MelodiaSource", conversation.AddComponent<AudioSource>()), ("TypeAudio", Clip("Tecla")));

@@ -14,15 +14,11 @@ namespace UnityEngine
 
         static IEnumerable<FieldInfo> Fields(object obj)
         {
-            var chain = new List<Type>();
-            for (Type t = obj.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType) chain.Insert(0, t);
-            foreach (Type t in chain)
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-                    Type type = f.FieldType.IsArray && f.FieldType.GetArrayRank() == 1 ? f.FieldType.GetElementType() : f.FieldType;
-                    if (Array.IndexOf(Plain, type) >= 0) yield return f;
-                }
+            foreach (FieldInfo f in Serialized.Fields(obj.GetType()))
+            {
+                Type type = f.FieldType.IsArray && f.FieldType.GetArrayRank() == 1 ? f.FieldType.GetElementType() : f.FieldType;
+                if (Array.IndexOf(Plain, type) >= 0) yield return f;
+            }
         }
 
         public static string ToJson(object obj)
