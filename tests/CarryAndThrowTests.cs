@@ -140,11 +140,8 @@ public class CarryAndThrowTests : GameTest
 
         for (int i = 0; i < shots; i++)
         {
-            Stage.Tap(s.Fire);
-            Engine.Run(0.3f);
+            s.Shoot(15);
             if (i == 0) Assert.True(parent.GetComponent<Animator>().GetBool("ToqueB"));
-            s.Arms[1].SendMessage("DisparaFalse");
-            s.Bar.SendMessage("EnableShot");
         }
         Assert.Equal(shots == 2, barrel == null);
         Engine.Run(4.5f - 0.3f * shots);

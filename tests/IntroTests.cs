@@ -94,7 +94,7 @@ public class IntroTests : GameTest
             if (director.Pasos == 7 && oldMan != null)
             {
                 if (oldMan.Anim.GetBool("Muerte")) oldMan.SendMessage("Estados", "Cadaver");
-                else { Stage.Tap(s.Fire); Engine.Step(3); s.Arms[1].SendMessage("DisparaFalse"); s.Bar.SendMessage("EnableShot"); }
+                else s.Shoot();
             }
             if (director.Pasos == 35 && s.Controls.GetComponent<Canvas>().enabled) s.Right.UpCondicional();
             Engine.Step(3);

@@ -29,14 +29,6 @@ public class OtherEnemyTests : GameTest
     internal static GameObject Ball(string name) =>
         Prefab(name, "RestoLaunch", typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(Animator), typeof(SpriteRenderer), typeof(DetectorAgarre));
 
-    static void Shoot(Stage s)
-    {
-        Stage.Tap(s.Fire);
-        Engine.Step(3);
-        s.Arms[1].SendMessage("DisparaFalse");
-        s.Bar.SendMessage("EnableShot");
-    }
-
     internal static OldMan OldMan(Stage s, float x, GameObject[] items)
     {
         GameObject go = Body("OldMan", x, -1, 1, 1.9f, 0.95f);
@@ -62,13 +54,13 @@ public class OtherEnemyTests : GameTest
         Assert.True(man.Anim.GetBool("Turbo"));
 
         s.BulletPrefab.name = "BalaGelatina";
-        Shoot(s);
+        s.Shoot();
         Assert.Equal(0, man.Anim.speed);
         Assert.NotNull(GameObject.Find("Hielo(Clone)"));
         s.BulletPrefab.name = "Bala";
-        for (int i = 0; i < 4; i++) Shoot(s);
+        for (int i = 0; i < 4; i++) s.Shoot();
         Assert.False(man.Anim.GetBool("Muerte"));
-        Shoot(s);
+        s.Shoot();
         Assert.True(man.Anim.GetBool("Muerte"));
         Assert.Null(GameObject.Find("Hielo(Clone)"));
 
@@ -120,7 +112,7 @@ public class OtherEnemyTests : GameTest
         Assert.True(go.GetComponent<Rigidbody2D>().velocity.x > 0);
         Engine.Run(1);
 
-        Shoot(s);
+        s.Shoot();
         Engine.Run(0.2f);
         Assert.True(anim.GetBool("Muerte"));
         Assert.Equal("1", s.Killed.text);

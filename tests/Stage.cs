@@ -213,6 +213,14 @@ public class Stage
         Engine.Step();
     }
 
-    static Text Text(string name, GameObject parent) => Child(name, parent).AddComponent<Text>();
+    /// <summary>A shot: a tap of the fire button, a few frames for the bullet, then the arm's end-of-shot event and the reload bar's, as the animator sends them.</summary>
+    public void Shoot(int frames = 3)
+    {
+        Tap(Fire);
+        Engine.Step(frames);
+        Arms[Script.Arma].SendMessage("DisparaFalse");
+        Bar.SendMessage("EnableShot");
+    }
 
+    static Text Text(string name, GameObject parent) => Child(name, parent).AddComponent<Text>();
 }

@@ -3,14 +3,6 @@ using Xunit;
 
 public class WeaponTests : GameTest
 {
-    /// <summary>A tap of the fire button, then the arm's end-of-shot event and the reload bar's, as the animator sends them.</summary>
-    static void ShootAndReload(Stage s, string armEvent = "DisparaFalse")
-    {
-        Stage.Tap(s.Fire);
-        s.Arms[s.Script.Arma].SendMessage(armEvent);
-        s.Bar.SendMessage("EnableShot");
-    }
-
     static Stage WithPistol()
     {
         Stage s = Stage.Build();
@@ -55,10 +47,10 @@ public class WeaponTests : GameTest
         Assert.Equal(2, s.Script.Arma);
         Assert.Equal("x5", s.Ammo.text);
 
-        ShootAndReload(s);
+        s.Shoot(0);
         Assert.Equal("x4", s.Ammo.text);
         Assert.NotNull(GameObject.Find("ExplosionEscopeta(Clone)"));
-        for (int i = 0; i < 4; i++) ShootAndReload(s);
+        for (int i = 0; i < 4; i++) s.Shoot(0);
 
         Assert.Equal(1, s.Script.Arma);
         Assert.False(s.Script.ItemsCont[2]);

@@ -20,14 +20,6 @@ public class ZombieTests : GameTest
         return wall;
     }
 
-    void Shoot()
-    {
-        Stage.Tap(s.Fire);
-        Engine.Step(3);
-        s.Arms[1].SendMessage("DisparaFalse");
-        s.Bar.SendMessage("EnableShot");
-    }
-
     [Fact]
     public void WaitsWalksTurnsAtAWallChasesAndDiesOfBulletsLeavingKeyRemainsAndItems()
     {
@@ -47,10 +39,10 @@ public class ZombieTests : GameTest
         Assert.True(zombie.transform.position.x < 3.1f && zombie.Animacion.GetBool("Follow"));
         Assert.Equal(1.6f, zombie.TurboSpeed);
 
-        Shoot();
+        s.Shoot();
         Assert.Equal(2, zombie.Vidas);
         Assert.Equal("Toque", zombie.Estado);
-        Shoot();
+        s.Shoot();
         Assert.Equal("Muriendo", zombie.Estado);
         Assert.True(zombie.Animacion.GetBool("Die") && zombie.tag == "Untagged");
         Assert.True(s.Script.isAlive);
@@ -110,7 +102,7 @@ public class ZombieTests : GameTest
         s.Item("ItemPistola", 0, 0.5f, myNumber: 1);
         EnemyMainDef zombie = Zombie(3, speed: -300);
         Engine.Run(5.05f);
-        Shoot();
+        s.Shoot();
         float x = zombie.transform.position.x;
         Engine.Run(2.8f);
         Assert.Equal(0, zombie.Vidas);
