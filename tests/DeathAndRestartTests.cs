@@ -98,10 +98,10 @@ public class DeathAndRestartTests : GameTest
         Stage s = Stage.Build(before: st => Set(st.Script, "Tiempo", 61));
         Engine.Run(1.9f);
         Assert.Equal("60", s.Clock.text);
-        Assert.NotEqual(Color.red, s.Clock.color);
+        Assert.NotEqual(new Color(1, 0, 0), s.Clock.color);
         Engine.Run(0.2f);
         Assert.Equal("59", s.Clock.text);
-        Assert.Equal(Color.red, s.Clock.color);
+        Assert.Equal(new Color(1, 0, 0), s.Clock.color);
         Assert.Equal("Beep", s.PlayerAudio.lastOneShot.name);
     }
 }

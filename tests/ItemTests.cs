@@ -105,7 +105,7 @@ public class ItemTests : GameTest
         Engine.Step(3);
         Assert.True(item.GetComponent<Animator>().GetBool("Roto"));
         Assert.Equal("Crash", s.MainAudio.lastOneShot.name);
-        Assert.Equal("Untagged", item.tag);
+        Assert.Equal("Untagged", item.gameObject.tag);
         Engine.Run(1.5f);
         Assert.Equal(0.5f, item.GetComponent<SpriteRenderer>().color.a);
         Assert.True(item != null);

@@ -113,7 +113,7 @@ public class Stage
         ground.transform.localPosition = new Vector3(0, 0.05f);
         s.Script = s.Player.AddComponent<PlayerMainScript>();
         Set(ground.AddComponent<DetectorPlayerGround>(), "PScript", s.Script);
-        Set(ground.GetComponent<DetectorPlayerGround>(), "LayerGround", (LayerMask)(1 << GroundLayer));
+        Set(ground.GetComponent<DetectorPlayerGround>(), "LayerGround", (LayerMask)LayerMask.GetMask("Plataforma"));
         Type[] armTypes = { null, typeof(Pistola), typeof(Pistola), typeof(OneShot), typeof(Metralleta) };
         for (int i = 0; i < 5; i++)
         {

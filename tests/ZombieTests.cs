@@ -44,7 +44,7 @@ public class ZombieTests : GameTest
         Assert.Equal("Toque", zombie.Estado);
         s.Shoot();
         Assert.Equal("Muriendo", zombie.Estado);
-        Assert.True(zombie.Animacion.GetBool("Die") && zombie.tag == "Untagged");
+        Assert.True(zombie.Animacion.GetBool("Die") && zombie.gameObject.tag == "Untagged");
         Assert.True(s.Script.isAlive);
 
         zombie.SendMessage("Estados", "Cadaver");

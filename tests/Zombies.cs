@@ -28,7 +28,7 @@ public static class Zombies
             ("RestoDef", Prefab("RestoDef", "Untagged")), ("ItemsArray", items), ("ParticleSangre", Prefab("Sangre", "Untagged")),
             ("ParticleMuerte", Prefab("Muerte", "Untagged")), ("IconoLlave", Prefab("Llave", "ItemLlave")),
             ("FreezeObject", Prefab("Hielo", "Untagged")), ("MelodiaSource", s.MainAudio), ("SquishAudio", new[] { Clip("Hit"), Clip("Die") }),
-            ("TimeGelatina", 3), ("ProximidadPlayer", 3), ("DefaultSpeed", (float)speed), ("LayerGround", (LayerMask)(1 << Stage.GroundLayer)) })
+            ("TimeGelatina", 3), ("ProximidadPlayer", 3), ("DefaultSpeed", (float)speed), ("LayerGround", (LayerMask)LayerMask.GetMask("Plataforma")) })
             Set(zombie, field, value);
         if (!prefab) go.SetActive(true);
         return zombie;

@@ -16,6 +16,5 @@ namespace UnityEngine
                     m.Call(value ? "OnEnable" : "OnDisable");
             }
         }
-        public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
     }
 }

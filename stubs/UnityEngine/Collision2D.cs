@@ -5,16 +5,11 @@ namespace UnityEngine
     {
         /// <summary>The other side's collider.</summary>
         public Collider2D collider { get; }
-        public Collider2D otherCollider { get; }
         /// <summary>The other side: its body's object where it has one, else its collider's.</summary>
         public GameObject gameObject => rigidbody != null ? rigidbody.gameObject : collider.gameObject;
         public Transform transform => gameObject.transform;
         public Rigidbody2D rigidbody => collider.attachedRigidbody;
 
-        internal Collision2D(Collider2D collider, Collider2D otherCollider)
-        {
-            this.collider = collider;
-            this.otherCollider = otherCollider;
-        }
+        internal Collision2D(Collider2D collider) { this.collider = collider; }
     }
 }

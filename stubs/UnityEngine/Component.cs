@@ -7,10 +7,8 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public bool CompareTag(string t) => gameObject.CompareTag(t);
         public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
 
         /// <summary>A copy of this engine component's state for Instantiate.</summary>

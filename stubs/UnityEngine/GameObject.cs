@@ -17,8 +17,6 @@ namespace UnityEngine
         public Transform transform { get; internal set; }
         public GameObject gameObject => this;
 
-        public GameObject() : this("New Game Object") { }
-
         /// <summary>A RectTransform among the types becomes the object's transform, as on a UI object.</summary>
         public GameObject(string name, params Type[] components) : this(name, false)
         {
@@ -57,7 +55,7 @@ namespace UnityEngine
             return default;
         }
 
-        public Component GetComponent(Type type)
+        internal Component GetComponent(Type type)
         {
             foreach (Component c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
             return null;

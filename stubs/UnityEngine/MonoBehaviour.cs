@@ -42,8 +42,6 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.Invocation(this, methodName, Engine.time + time));
 
         public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-        public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == this);
-        public bool IsInvoking(string methodName) => Engine.invokes.Exists(i => i.owner == this && i.method == methodName);
 
         public Coroutine StartCoroutine(IEnumerator routine) => Start(routine, null);
 
@@ -60,7 +58,6 @@ namespace UnityEngine
 
         /// <summary>Stops only the coroutines started by that name.</summary>
         public void StopCoroutine(string methodName) => Engine.coroutines.RemoveAll(c => c.owner == this && c.byName == methodName);
-        public void StopCoroutine(Coroutine routine) => Engine.coroutines.Remove(routine);
         public void StopAllCoroutines() => Engine.coroutines.RemoveAll(c => c.owner == this);
 
         public static void print(object message) => Debug.Log(message);

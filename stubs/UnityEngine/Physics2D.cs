@@ -112,8 +112,8 @@ namespace UnityEngine
 
         static void Send(BoxCollider2D a, BoxCollider2D b, bool trigger, string phase)
         {
-            Deliver(a, trigger ? "OnTrigger" + phase + "2D" : "OnCollision" + phase + "2D", trigger ? b : new Collision2D(b, a));
-            Deliver(b, trigger ? "OnTrigger" + phase + "2D" : "OnCollision" + phase + "2D", trigger ? a : new Collision2D(a, b));
+            Deliver(a, trigger ? "OnTrigger" + phase + "2D" : "OnCollision" + phase + "2D", trigger ? b : new Collision2D(b));
+            Deliver(b, trigger ? "OnTrigger" + phase + "2D" : "OnCollision" + phase + "2D", trigger ? a : new Collision2D(a));
         }
 
         /// <summary>To every behaviour on the collider's object, and on its body's object where that is a parent.</summary>

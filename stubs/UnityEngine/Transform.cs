@@ -47,8 +47,6 @@ namespace UnityEngine
         }
 
         public Transform root => parentValue == null ? this : parentValue.root;
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
 
         internal override Component CopyState()
         {
