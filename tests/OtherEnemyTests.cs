@@ -26,6 +26,15 @@ public class OtherEnemyTests : GameTest
         return wall;
     }
 
+    /// <summary>Walking left toward the player at x 0, it speeds up by 1.6 once within 4 units.</summary>
+    static void HurriesWithinFourOfThePlayer(GameObject go)
+    {
+        Rigidbody2D body = go.GetComponent<Rigidbody2D>();
+        while (body.velocity.x > -4 && Time.time < 10) Engine.Step();
+        Assert.Equal(-4.8f, body.velocity.x, 2);
+        Assert.InRange(go.transform.position.x, 3.5f, 4.1f);
+    }
+
     internal static GameObject Ball(string name) =>
         Prefab(name, "RestoLaunch", typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(Animator), typeof(SpriteRenderer), typeof(DetectorAgarre));
 
@@ -191,9 +200,7 @@ public class OtherEnemyTests : GameTest
         Assert.Equal(3, body.velocity.x, 2);
         Engine.Run(1);
         Assert.Equal(-3, body.velocity.x, 2);
-        while (body.velocity.x > -4 && Time.time < 10) Engine.Step();
-        Assert.Equal(-4.8f, body.velocity.x, 2);
-        Assert.InRange(go.transform.position.x, 3.5f, 4.1f);
+        HurriesWithinFourOfThePlayer(go);
 
         for (int i = 0; i < 4; i++) go.SendMessage("Toque");
         Assert.Equal(0, stain.Vidas);
@@ -220,9 +227,7 @@ public class OtherEnemyTests : GameTest
         Assert.Equal(0, body.velocity.x);
         Engine.Run(0.2f);
         Assert.Equal(-3, body.velocity.x, 2);
-        while (body.velocity.x > -4 && Time.time < 10) Engine.Step();
-        Assert.Equal(-4.8f, body.velocity.x, 2);
-        Assert.InRange(go.transform.position.x, 3.5f, 4.1f);
+        HurriesWithinFourOfThePlayer(go);
 
         go.SendMessage("Toque");
         Assert.Equal(3, stain.Vidas);
