@@ -1,6 +1,5 @@
 // Stand-in for Unity's UnityEngine.Object, written for this project; not Unity's code.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -65,11 +64,10 @@ namespace UnityEngine
                 Component twin = c is MonoBehaviour ? (Component)Activator.CreateInstance(c.GetType()) : c.CopyState();
                 twin.gameObject = copy;
                 if (twin is MonoBehaviour m) m.enabledValue = ((Behaviour)c).enabled;
-                if (c is Transform t)
+                if (c is Transform)
                 {
                     copy.components[0] = twin;
                     copy.transform = (Transform)twin;
-                    copy.transform.children = new List<Transform>();
                     copy.transform.parentValue = parent;
                     parent?.children.Add(copy.transform);
                 }
