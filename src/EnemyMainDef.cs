@@ -645,6 +645,9 @@ public class EnemyMainDef : MonoBehaviour
                 
                 Estados("Neutro");
                 PatScript.isMoving = false;
+                if(FreezeClon != null) {
+                    Destroy(FreezeClon);
+                }
                 FreezeClon = Instantiate(FreezeObject, gameObject.transform.position, Quaternion.identity);
                 Invoke("EstadoNormal", TimeGelatina);
             } else if (Vidas + Dano < 4) {

@@ -77,7 +77,6 @@ public class Restart : MonoBehaviour
 		
 		
 
-		MainF.ReiniciaValoresF();
 
 		MainF.CargarjArray();
 

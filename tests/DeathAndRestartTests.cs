@@ -69,17 +69,21 @@ public class DeathAndRestartTests : GameTest
         SceneManager.LoadScene("Stage1");
         Engine.Step();
         s.Settle();
+        s.Script.SumaMuerte();
         Engine.Run(2);
         Assert.True(s.Animator.GetBool("Muere"));
 
         s.Player.SendMessage("EvaluateGameOver");
         Assert.Equal("Time Over", s.GameOverText.text);
         Assert.Equal("Restart", s.ButtonText.text);
+        Assert.Equal("x2", s.Lives.text);
         s.Restart.RestartF();
         Engine.Step(3);
 
         Assert.Equal(2, stageLoads);
         Assert.Equal("Stage1", SceneManager.GetActiveScene().name);
+        Assert.Equal(2, s.Script.Vidas);
+        Assert.Equal(1, s.Script.Muertes);
     }
 
     [Fact]

@@ -106,4 +106,17 @@ public class PlayerMovementRuleTests : GameTest
 
         Assert.Equal(drops ? -5.05f : -1.05f, s.Player.transform.position.y, 2);
     }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void AJumpFromBelowGoesThroughOnlyAOneWayPlatformAndLandsOnIt(bool oneWay)
+    {
+        Stage s = Stage.Build();
+        s.Floor(0, 0.5f, 4, oneWay: oneWay);
+        s.Settle();
+        Stage.Tap(s.Jump);
+        Engine.Step(90);
+        Assert.Equal(oneWay ? 0.95f : -1.05f, s.Player.transform.position.y, 2);
+    }
 }

@@ -155,14 +155,15 @@ public class Stage
         return s;
     }
 
-    /// <summary>A static platform with its top at y + 0.5.</summary>
-    public GameObject Floor(float x, float y, float width, string tag = "Platform")
+    /// <summary>A static platform with its top at y + 0.5; a one-way one carries a PlatformEffector2D, as a stage's platforms do.</summary>
+    public GameObject Floor(float x, float y, float width, string tag = "Platform", bool oneWay = false)
     {
         GameObject floor = Inactive("Suelo");
         floor.tag = tag;
         floor.layer = GroundLayer;
         floor.transform.position = new Vector3(x, y);
         floor.AddComponent<BoxCollider2D>().size = new Vector2(width, 1);
+        if (oneWay) floor.AddComponent<PlatformEffector2D>();
         floor.SetActive(true);
         return floor;
     }

@@ -95,13 +95,15 @@ public class ZombieTests : GameTest
     }
 
     [Fact]
-    public void AGelatinaBulletFreezesItWithNoDamageForTimeGelatina()
+    public void AGelatinaBulletFreezesItWithNoDamageForTimeGelatinaFromTheLastHit()
     {
         s = Stage.Build();
         s.BulletPrefab.name = "BalaGelatina";
         s.Item("ItemPistola", 0, 0.5f, myNumber: 1);
         EnemyMainDef zombie = Zombie(3, speed: -300);
         Engine.Run(5.05f);
+        s.Shoot();
+        Engine.Run(1);
         s.Shoot();
         float x = zombie.transform.position.x;
         Engine.Run(2.8f);
@@ -125,6 +127,30 @@ public class ZombieTests : GameTest
         zombie.SendMessage("Estados", "Subiendo");
         Assert.Equal(state, zombie.Estado);
         Assert.Equal(tag == "PlatformUp" ? 1 : 0, zombie.GetComponent<PatrullaEnemigo>().UpCoeficiente);
+    }
+
+    [Fact]
+    public void ItClimbsThroughAOneWayPlatformAndWalksOnIt()
+    {
+        s = Stage.Build(-20, floorTag: "PlatformUp");
+        s.Floor(5, 2.5f, 8, oneWay: true);
+        EnemyMainDef zombie = Zombie(5);
+        Engine.Run(5.1f);
+        zombie.SendMessage("Estados", "MiraUp");
+        zombie.SendMessage("Estados", "Subiendo");
+        Assert.Equal("Subiendo", zombie.Estado);
+        for (int i = 0; i < 100 && zombie.transform.position.y < 3 + 0.95f; i++) Engine.Step();
+        zombie.SendMessage("FinalDesplazamiento");
+        Engine.Run(0.2f);
+        Assert.Equal(3 + 0.95f, zombie.transform.position.y, 2);
+        // Where it drops the last bit onto the platform ("Cae"), the landing resumes the fall
+        // pose's clip, whose end event ends that move too.
+        zombie.SendMessage("FinalDesplazamiento");
+        float x = zombie.transform.position.x;
+        Engine.Run(0.2f);
+        Assert.Equal("Camina", zombie.Estado);
+        Assert.Equal(3 + 0.95f, zombie.transform.position.y, 2);
+        Assert.True(zombie.transform.position.x > x + 0.5f);
     }
 
     [Fact]

@@ -1,6 +1,6 @@
 // Stand-in for Unity's 2D physics, written for this project; not Unity's code.
 // Plain physics: gravity and motion by velocity, box contacts with trigger and collision messages,
-// and the push-out of dynamic bodies along the axis of least overlap.
+// the push-out of dynamic bodies along the axis of least overlap, and one-way platforms.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -47,6 +47,7 @@ namespace UnityEngine
         internal static void Step()
         {
             float dt = Time.deltaTime;
+            var rise = new Dictionary<Rigidbody2D, float>();
             foreach (GameObject go in Engine.objects.Where(o => o.activeInHierarchy).ToList())
             {
                 var body = go.GetComponent<Rigidbody2D>();
@@ -54,6 +55,7 @@ namespace UnityEngine
                 if (!body.isKinematic) body.velocity.y += Gravity * body.gravityScale * dt;
                 if ((body.constraints & RigidbodyConstraints2D.FreezePositionX) != 0) body.velocity.x = 0;
                 go.transform.position += (Vector3)(body.velocity * dt);
+                rise[body] = body.velocity.y * dt;
             }
 
             List<BoxCollider2D> colliders = Colliders();
@@ -66,6 +68,7 @@ namespace UnityEngine
                     if (ra == rb || !((ra != null && ra.simulated) || (rb != null && rb.simulated))) continue;
                     if (ignored.Contains((a, b)) || !Meets(a.Min, a.Max, b.Min, b.Max)) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
+                    if (!trigger && (PassesThrough(a, b, rise) || PassesThrough(b, a, rise))) continue;
                     now[(a, b)] = trigger;
                     if (!trigger) PushOut(a, ra, b, rb);
                 }
@@ -78,6 +81,17 @@ namespace UnityEngine
             foreach (var pair in now)
                 Send(pair.Key.Item1, pair.Key.Item2, pair.Value,
                     previous.TryGetValue(pair.Key, out bool was) && was == pair.Value ? "Stay" : "Enter");
+        }
+
+        /// <summary>A box on an object with an enabled PlatformEffector2D holds only a body that was on or above its top before this step's move and is not moving up.</summary>
+        static bool PassesThrough(BoxCollider2D platform, BoxCollider2D other, Dictionary<Rigidbody2D, float> rise)
+        {
+            var effector = platform.GetComponent<PlatformEffector2D>();
+            if (effector == null || !effector.enabled) return false;
+            Rigidbody2D body = other.attachedRigidbody, platformBody = platform.attachedRigidbody;
+            float otherRise = body != null && rise.TryGetValue(body, out float r) ? r : 0;
+            float platformRise = platformBody != null && rise.TryGetValue(platformBody, out float p) ? p : 0;
+            return (body != null && body.velocity.y > 0) || other.Min.y - otherRise < platform.Max.y - platformRise - Skin;
         }
 
         static void PushOut(BoxCollider2D a, Rigidbody2D ra, BoxCollider2D b, Rigidbody2D rb)
