@@ -11,6 +11,7 @@ public class AtaqueGus : MonoBehaviour
     {
         // Captures the detector's rest position so FinAtaque can put it back.
         Pos = new Vector2(DetectAg.gameObject.transform.localPosition.x, -0.122f);
+        PosX = 0;
     }
     void Start()
     {

@@ -41,8 +41,9 @@ public class Bidon : MonoBehaviour
                 ExplotaF();
             }
         }
-        // Once thrown, contact with anything not tagged Player detonates it.
-        if (DetAg.Lanza)
+        // Once thrown, contact with anything not tagged Player detonates it, unless a second bullet
+        // already has.
+        if (DetAg.Lanza && BExplosionClon == null)
         {
             if (!collision.gameObject.tag.Contains("Player"))
             {

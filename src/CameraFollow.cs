@@ -6,6 +6,7 @@ public class CameraFollow : MonoBehaviour
     public float SmoothTime;
     [SerializeField] private float PosY;
     private Vector3 Velocity;
+    private Vector3 VelocityY;
     [SerializeField] private bool FollowTrue;
     [SerializeField] private bool FollowY;
     [SerializeField] float TopeXIzq;
@@ -76,14 +77,14 @@ public class CameraFollow : MonoBehaviour
             // Above y 1 the camera stays 1.5 below the player.
             if (Target.position.y > 1)
             {
-                transform.position = Vector3.SmoothDamp(transform.position, new Vector3(transform.position.x, Target.position.y - 1.5f, -10), ref Velocity, SmoothTime);
+                transform.position = Vector3.SmoothDamp(transform.position, new Vector3(transform.position.x, Target.position.y - 1.5f, -10), ref VelocityY, SmoothTime);
             }
             else if(Target.position.x < -1.5f)
             {
                 if(transform.position.y > 0.54f)
                 {
                     // Subtracting -1.5 targets 1.5 above the player.
-                    transform.position = Vector3.SmoothDamp(transform.position, new Vector3(transform.position.x, Target.position.y - -1.5f, -10), ref Velocity, SmoothTime);
+                    transform.position = Vector3.SmoothDamp(transform.position, new Vector3(transform.position.x, Target.position.y - -1.5f, -10), ref VelocityY, SmoothTime);
                 }
                 
             }

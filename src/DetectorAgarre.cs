@@ -117,9 +117,9 @@ public class DetectorAgarre : MonoBehaviour
             Bc.isTrigger = false;
             Lanza = true;
             Rb.gravityScale = 1.5f;
-            // One impulse of Fuerza × direction × deltaTime; with a 0.02 step, Fuerza 5000 gives
-            // 100.
-            Rb.AddForce(new Vector2(Fuerza * Trayectoria * Time.deltaTime, 0));
+            // One impulse of Fuerza × direction × the fixed step; with a 0.02 step, Fuerza 5000
+            // gives 100.
+            Rb.AddForce(new Vector2(Fuerza * Trayectoria * Time.fixedDeltaTime, 0));
         }
 
     private void ParticleF()
@@ -262,8 +262,8 @@ public class DetectorAgarre : MonoBehaviour
     }
 
     /// <summary>
-    /// While thrown, any non-enemy trigger reverses its direction and the particle trail's facing.
-    /// ParticleBClon must exist, which is only true for "Bola" types.
+    /// While thrown, any non-enemy trigger reverses its direction and, for "Bola" types, which alone
+    /// have a particle trail, the trail's facing.
     /// </summary>
     private void OnTriggerEnter2D(Collider2D collision)
     {
@@ -271,6 +271,7 @@ public class DetectorAgarre : MonoBehaviour
         {
             Trayectoria *= -1;
             Rb.velocity = new Vector2(1000*Trayectoria*Time.deltaTime,0);
+            if (TipoBola.Contains("Bola"))
 			ParticleBClon.transform.localScale = new Vector3(-ParticleBClon.transform.localScale.x, ParticleBClon.transform.localScale.y, ParticleBClon.transform.localScale.z);
 		}
     }

@@ -112,6 +112,7 @@ public class EnemyMain : MonoBehaviour
 
     public void Muerte()
     {
+        CancelInvoke("DelayedStart");
         Vidas -= PScript.Damage;
         Animacion.SetBool("Walking", false);
         Animacion.SetBool("Toque", false);

@@ -546,6 +546,9 @@ public class EnemyMainDef : MonoBehaviour
                 Animacion.SetBool("Follow", false);
                 TurboSpeed = 1f;
             }
+        } else {
+            Animacion.SetBool("Follow", false);
+            TurboSpeed = 1f;
         }
 
     //Sensor para detectar al suelo

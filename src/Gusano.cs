@@ -137,7 +137,7 @@ public class Gusano : MonoBehaviour
     }
     public void ReanudaAnimacion()
     {
-        Speed = 1;
+        Speed = DefaultSpeed;
         Animacion.speed = 1;
     }
     public void Toque()

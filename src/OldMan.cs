@@ -81,6 +81,7 @@ public class OldMan : MonoBehaviour {
 	public void Estados(string Estado){
 		switch (Estado){
 			case "Normal":
+			EstadoActual="Normal";
 			Rb.velocity=Vector2.zero;
 			Anim.SetBool("Normal",true);
 			break;
@@ -89,7 +90,7 @@ public class OldMan : MonoBehaviour {
 			Anim.SetBool("Normal",false);
 			// Velocity is set only once on entering this state, so a TurboSpeed change takes
 			// effect the next time "Walking" is entered.
-			Rb.velocity=new Vector2(100*TurboSpeed*Vel*Time.deltaTime,0);
+			Rb.velocity=new Vector2(100*TurboSpeed*Vel*Time.fixedDeltaTime,0);
 			break;
 			case "AndaPara":
 			EstadoActual="Para";
@@ -203,6 +204,7 @@ public class OldMan : MonoBehaviour {
 				Anim.speed=0;
 				Estados("Normal");
 				Tranquilo=true;
+				Destroy(FreezeClon);
 				FreezeClon=Instantiate(FreezeObject,gameObject.transform.position,Quaternion.identity);
 				Invoke("EstadoNormal",TimeGelatina);
 			}

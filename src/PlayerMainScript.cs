@@ -320,7 +320,8 @@ public class PlayerMainScript : MonoBehaviour
 
     public void EstadosPlayer(string EstadosF)
     {
-       
+        // Once dead, only a new death is taken here; respawn and game over set EstadoActual first.
+        if (EstadoActual != "Dead" || EstadosF == "Dead")
             switch (EstadosF)
             {
 

@@ -56,7 +56,7 @@ public class Prologo : MonoBehaviour
                 if (ZEscon == false)
                 {
                     ZEscon = true;
-                    Z1.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 500 * Time.deltaTime);
+                    Z1.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 500 * Time.fixedDeltaTime);
                     MelodiaSource.PlayOneShot(ArghAudio, 1);
                 }
             }

@@ -1591,10 +1591,9 @@ public class RemoteIntro : MonoBehaviour
 
                   BalaClone.SetActive(true);
 
-                    // Velocity is scaled by the deltaTime of that single frame and is not rescaled
-                    // later. At 60 fps that is about -2000 * 0.0167 = -33 units/s, and it is
-                    // slower at higher frame rates.
-                    BalaClone.GetComponent<Rigidbody2D>().velocity = new Vector2(-2000 * Time.deltaTime,0);
+                    // Velocity is scaled by the fixed physics step and is not rescaled later:
+                    // -2000 * 0.02 = -40 units/s at any frame rate.
+                    BalaClone.GetComponent<Rigidbody2D>().velocity = new Vector2(-2000 * Time.fixedDeltaTime,0);
                    
 
 

@@ -125,9 +125,9 @@ public class TextAutoGeneric : MonoBehaviour
     {
         yield return new WaitForSeconds(TimeI);
         Conv[Turno].text = string.Empty;
-        // Speed scales with the frame time at that moment, so the slide speed depends on frame
-        // rate: 750 * 0.016 gives about 12 units per second.
-        Desplegable[Turno].GetComponent<Rigidbody2D>().velocity = new Vector2(Vel * 750 * Time.deltaTime, 0);
+        // Speed scales with the fixed physics step, not the frame time: 750 * 0.02 gives 15 units
+        // per second.
+        Desplegable[Turno].GetComponent<Rigidbody2D>().velocity = new Vector2(Vel * 750 * Time.fixedDeltaTime, 0);
         Pliega = true;
     }
     IEnumerator Generate()

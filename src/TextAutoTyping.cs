@@ -104,9 +104,9 @@ public class TextAutoTyping : MonoBehaviour
     {
         yield return new WaitForSeconds(TimeI);
         Conv[Turno].text = string.Empty;
-        // Velocity scales with the frame time at that moment, so slide speed varies with frame
+        // Velocity scales with the fixed physics step, so slide speed does not vary with frame
         // rate.
-        Desplegable[Turno].GetComponent<Rigidbody2D>().velocity = new Vector2(Vel * 750 * Time.deltaTime, 0);
+        Desplegable[Turno].GetComponent<Rigidbody2D>().velocity = new Vector2(Vel * 750 * Time.fixedDeltaTime, 0);
         Pliega = true;
     }
     IEnumerator Generate()

@@ -9,6 +9,7 @@ public class CameraAndPlatformTests : GameTest
         Stage s = Stage.Build(-6, 2.95f);
         s.Floor(0, 2.5f, 60);
         GameObject cam = Camera(followY: true);
+        GameObject flat = Camera(followY: false, Make("Camara", -4, 0.54f));
         GameObject below = Make("Fondo", 0, 0, typeof(FollowCamera));
         GameObject onEnable = Make("Nube", 0, 7, typeof(PosOnEnable));
         s.Settle();
@@ -18,7 +19,11 @@ public class CameraAndPlatformTests : GameTest
         Assert.Equal(-4, cam.transform.position.x);
         Assert.Equal(1.45f, cam.transform.position.y, 2);
         Assert.Equal(cam.transform.position.y - 1, below.transform.position.y, 3);
-        Engine.Run(2);
+        for (int i = 0; i < 100; i++)
+        {
+            Engine.Step();
+            Assert.Equal(flat.transform.position.x, cam.transform.position.x, 3);
+        }
         Assert.True(s.Player.transform.position.x > -3 && cam.transform.position.x > -4);
         Assert.InRange(s.Player.transform.position.x - cam.transform.position.x, -2.5f, 2.5f);
 
@@ -27,9 +32,9 @@ public class CameraAndPlatformTests : GameTest
         Assert.Equal(new Vector3(cam.transform.position.x, 7), onEnable.transform.position);
     }
 
-    GameObject Camera(bool followY)
+    GameObject Camera(bool followY, GameObject cam = null)
     {
-        GameObject cam = GameObject.Find("Main Camera");
+        cam ??= GameObject.Find("Main Camera");
         cam.SetActive(false);
         cam.transform.position = new Vector3(-4, 0.54f, -10);
         Add<CameraFollow>(cam, ("FollowTrue", true), ("FollowY", followY), ("SmoothTime", 0.1f), ("TopeXIzq", -2f), ("TopeXDer", 2f), ("TopeEscenario", 10f));

@@ -20,6 +20,7 @@ public class DeathAndRestartTests : GameTest
         Stage s = Stage.Build(3);
         s.Settle();
         s.Item("ItemRecarga", 3, 0.5f);
+        s.Item("ItemPistola", 3, 0.5f, myNumber: 1);
         s.Script.SumaMuerte();
         Engine.Step();
         GameObject enemy = Enemy(3, 0);
@@ -31,6 +32,8 @@ public class DeathAndRestartTests : GameTest
         s.Right.UpCondicional();
         Engine.Step(10);
         s.Right.UpFalse();
+        Stage.Tap(s.Fire);
+        Assert.Null(GameObject.Find("Bala(Clone)"));
         s.Player.SendMessage("EvaluateGameOver");
         Assert.Equal(3, s.Player.transform.position.x, 3);
         Assert.Equal("x2", s.Lives.text);

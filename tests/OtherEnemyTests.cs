@@ -66,6 +66,8 @@ public class OtherEnemyTests : GameTest
         s.Shoot();
         Assert.Equal(0, man.Anim.speed);
         Assert.NotNull(GameObject.Find("Hielo(Clone)"));
+        Engine.Run(2);
+        Assert.Equal(-3.6f, man.Rb.velocity.x, 3);
         s.BulletPrefab.name = "Bala";
         for (int i = 0; i < 4; i++) s.Shoot();
         Assert.False(man.Anim.GetBool("Muerte"));
@@ -162,6 +164,10 @@ public class OtherEnemyTests : GameTest
         Assert.True(attack.activeSelf);
         attack.SendMessage("FinAtaque");
         Assert.False(attack.activeSelf || worm.Animacion.GetBool("Ataque"));
+        go.SendMessage("Para");
+        go.SendMessage("ReanudaAnimacion");
+        Engine.Step();
+        Assert.Equal(-2, go.GetComponent<Rigidbody2D>().velocity.x, 3);
         Engine.Run(1);
         Assert.False(worm.Gira);
         Assert.True(go.GetComponent<Rigidbody2D>().velocity.x > 0);

@@ -6,5 +6,6 @@ namespace UnityEngine
         public static float timeScale = 1f;
         public static float time => (float)Engine.time;
         public static float deltaTime => Engine.FrameSeconds * timeScale;
+        public static float fixedDeltaTime => Engine.FrameSeconds;
     }
 }
