@@ -514,7 +514,7 @@ public class PlayerMainScript : MonoBehaviour
             ReloadBar.GetComponent<RectTransform>().sizeDelta = new Vector2(ArrayWidhtBarra[PasosRecarga], 13.7f);
         }
     }
-    public void CaminaIzquierda()
+    public void CaminaDerecha()
     {
         if (Gira)
         {
@@ -544,7 +544,7 @@ public class PlayerMainScript : MonoBehaviour
 
     }
 
-    public void CaminaDerecha()
+    public void CaminaIzquierda()
     {
 
         if (!Gira)
@@ -940,16 +940,14 @@ public class PlayerMainScript : MonoBehaviour
 
 
 
-        // Note that RightScript calls CaminaIzquierda and LeftScript calls CaminaDerecha; the
-        // names of the walk methods are the reverse of the buttons driving them.
         if (isAlive && WalkOn && RightScript.Up2)
         {
-            CaminaIzquierda();
+            CaminaDerecha();
         }
 
         else if (isAlive && WalkOn && LeftScript.Up2)
         {
-            CaminaDerecha();
+            CaminaIzquierda();
 
         }
         else if (!RemotePlayV)

@@ -62,7 +62,7 @@ public class RemotePlay : MonoBehaviour {
 		Izq = false;
 		Der = false;
 
-		PScript.CaminaDerecha();
+		PScript.CaminaIzquierda();
 
 	}
 
@@ -75,7 +75,7 @@ public class RemotePlay : MonoBehaviour {
 		 Der = false;
 		Izq = false;
 
-		  PScript.CaminaIzquierda();
+		  PScript.CaminaDerecha();
 
 
 	}
