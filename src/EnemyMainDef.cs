@@ -262,8 +262,6 @@ public class EnemyMainDef : MonoBehaviour
                 Bc.isTrigger = false;
                 break;
             case "Toque":
-                Vector2 LocateOuch = new Vector2(transform.position.x,
-                                                 transform.position.y + 1);
                 ParticleClon = Instantiate(ParticleSangre, gameObject.transform.position, Quaternion.identity);
 
                 //Estado del enemigo
@@ -412,8 +410,6 @@ public class EnemyMainDef : MonoBehaviour
                 //Estado del enemigo
                 DefaultSpeed = 0;
                 Estado = "Muriendo";
-                Vector2 LocateOuch2 = new Vector2(transform.position.x,
-                                                 transform.position.y + 1);
                 ParticleClon = Instantiate(ParticleMuerte, gameObject.transform.position, Quaternion.identity);
                 gameObject.tag = "Untagged";
                 // Moving the body to the "SoloPlayer" layer and clearing its tags takes the dying
@@ -552,9 +548,9 @@ public class EnemyMainDef : MonoBehaviour
         }
 
     //Sensor para detectar al suelo
-        isGrounded = (bool)Physics2D.OverlapArea(new Vector2(transform.position.x - .7f, transform.position.y - .97f),
-                                                 new Vector2(transform.position.x + .7f, transform.position.y - .97f),
-                                                 LayerGround);
+        isGrounded = Physics2D.OverlapArea(new Vector2(transform.position.x - .7f, transform.position.y - .97f),
+                                           new Vector2(transform.position.x + .7f, transform.position.y - .97f),
+                                           LayerGround);
 
         // Losing ground while not moving vertically, and while still alive, starts a fall. Any
         // freeze effect is then removed.

@@ -179,8 +179,7 @@ public class Gusano : MonoBehaviour
     private void FixedUpdate()
     {
         // Speed is scaled by the step time, like the platforms.
-        Vector2 Temp = new Vector2(Speed * Time.deltaTime, 0);
-        Rb.velocity = Temp;
+        Rb.velocity = new Vector2(Speed * Time.deltaTime, 0);
     }
     // Update is called once per frame
     void Update()

@@ -83,9 +83,8 @@ public class PatrullaEnemigo : MonoBehaviour {
             StartCoroutine(BajaF(TiempoDesplazamiento));
         //Si esta arriba o abajo, además lo sortea
         } else {
-            int Decide = 0;
             // Gives 0 or 1, each half the time.
-            Decide = Random.Range(0, 2);
+            int Decide = Random.Range(0, 2);
             if (Decide == 0) {
                 StartCoroutine(BajaF(TiempoDesplazamiento));
             } else {
