@@ -24,7 +24,7 @@ public class AtaqueGus : MonoBehaviour
         GusScript.Animacion.SetBool("Ataque", false);
         GusScript.Animacion.SetBool("Walking", true);
         GusScript.Animacion.speed = 1;
-        DetectAg.gameObject.gameObject.transform.localPosition = Pos;
+        DetectAg.gameObject.transform.localPosition = Pos;
         gameObject.SetActive(false);
         GusScript.Arranca();
         GusScript.SorteoAtaque();

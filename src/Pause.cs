@@ -23,7 +23,7 @@ public class Pause : MonoBehaviour
 	/// Recentres the pause panel 2 units above the camera each time it is shown.
 	/// </summary>
 	void OnEnable() {
-		gameObject.transform.position=new Vector2(CameraPos.transform.position.x,CameraPos.transform.position.y+2);;
+		gameObject.transform.position=new Vector2(CameraPos.transform.position.x,CameraPos.transform.position.y+2);
 	}
 	public void ReanudaJuego(){
 		Time.timeScale=1;
